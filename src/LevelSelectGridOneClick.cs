@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LevelSelectGridOneClick : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+
+
+}

@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+    /// <summary>
+    /// Rebuilds the level grid from GameData each time it is shown.
+    /// </summary>
+    public class LevelSelectWnd : MonoBehaviour
+    {
+        public static LevelSelectWnd Instance;
+
+        public UIGrid GridLevelsRoot;
+        public GameObject LevelOneItem;
+
+        public void RefreshValues()
+        {
+            if (GamePlayLineMessagesCtrl.Instance)
+            {
+                GamePlayLineMessagesCtrl.Instance.HideAllForce();
+            }
+
+            // The eighth cell, index 7, is centered; with fewer levels nothing is centered.
+            int levelToCenter = 7;
+            bool isNeedCenter = true;
+
+            // Old cells are deactivated but not destroyed, so each refresh adds a new set of
+            // objects under the grid.
+            CleanUpCHilds();
+            // The template is kept inactive so it is never a visible cell itself; the copies are
+            // switched on one by one.
+            LevelOneItem.SetActive(false);
+
+            int levelsCount = 0;
+            int lastUnlockedLevel = 0;
+            List<int> starsOnLevels = new List<int>();
+
+            if (GameData.Instance)
+            {
+                levelsCount = GameData.Instance.GetLevelAllCount();
+                lastUnlockedLevel = GameData.Instance.GetLastUnlockedLevel();
+                starsOnLevels.Clear();
+
+                for (int levelIndex = 0; levelIndex < levelsCount; levelIndex++)
+                {
+                    int stars = GameData.Instance.GetStarsOnLevel(levelIndex);
+                    starsOnLevels.Add(stars);
+
+                    GameObject itemObj = Instantiate(LevelOneItem, Vector3.zero, Quaternion.identity) as GameObject;
+                    itemObj.SetActive(true);
+
+                    LevelSelectGridOneItem item = itemObj.transform.GetComponent<LevelSelectGridOneItem>();
+
+                    if (item)
+                    {
+                        item.SetStars(stars);
+                    }
+
+                    if (item)
+                    {
+                        item.SetLevelNum(levelIndex);
+                    }
+
+                    // Levels above the last unlocked index are locked; it and everything below
+                    // stay playable.
+                    if (levelIndex > lastUnlockedLevel)
+                    {
+                        if (item)
+                        {
+                            item.SetLock(true);
+                        }
+                    }
+                    else
+                    {
+                        if (item)
+                        {
+                            item.SetLock(false);
+                        }
+                    }
+
+                    if (levelIndex == lastUnlockedLevel)
+                    {
+                        if (item)
+                        {
+                            item.SetlastUnlockedSprite(true);
+                        }
+                    }
+                    else
+                    {
+                        if (item)
+                        {
+                            item.SetlastUnlockedSprite(false);
+                        }
+                    }
+
+                    GridLevelsRoot.AddChild(itemObj.transform);
+                    // Scale is reset after reparenting so each cell keeps its template size under
+                    // the grid.
+                    itemObj.transform.localScale = Vector3.one;
+
+                    if (isNeedCenter && levelIndex == levelToCenter && item)
+                    {
+                        item.SetCentered();
+                    }
+                }
+            }
+
+            LevelOneItem.SetActive(false);
+        }
+
+        private void CleanUpCHilds()
+        {
+            foreach (Transform child in GridLevelsRoot.transform)
+            {
+                child.gameObject.SetActive(false);
+            }
+        }
+
+        void Awake()
+        {
+            Instance = this;
+        }
+
+        public void OnClickSelectPlane()
+        {
+            PlaySndOnClick();
+            if (WndCtrl.Instance)
+            {
+                WndCtrl.Instance.ShowPlanesSelectWnd();
+            }
+        }
+        public void OnClickMainMenu()
+        {
+            PlaySndOnClick();
+            if (WndCtrl.Instance)
+            {
+                WndCtrl.Instance.ShowStartAppWnd();
+            }
+        }
+
+        private void PlaySndOnClick()
+        {
+            if (CtrlSnd.Instance)
+            {
+                CtrlSnd.Instance.PlayButtonMenuClick();
+            }
+        }
+    }
