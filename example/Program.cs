@@ -93,10 +93,9 @@ public static class Scene
         GameObject root = new GameObject("UI Root");
         WndCtrl wnd = Wire(root.AddComponent<WndCtrl>(), root);
 
-        GameObject cell = wnd.LevelSelect.LevelOneItem;
-        cell.AddComponent<LevelSelectGridOneItem>().CenterOnChildComponent =
-            wnd.LevelSelect.GridLevelsRoot.gameObject.AddComponent<UICenterOnChild>();
-        Wire(cell.GetComponent<LevelSelectGridOneItem>(), cell);
+        LevelSelectGridOneItem cell = wnd.LevelSelect.LevelOneItem.AddComponent<LevelSelectGridOneItem>();
+        cell.CenterOnChildComponent = wnd.LevelSelect.GridLevelsRoot.gameObject.AddComponent<UICenterOnChild>();
+        Wire(cell, cell.gameObject);
 
         GamePlayLineMessagesCtrl lines = game.AddComponent<GamePlayLineMessagesCtrl>();
         lines.LineMessages = new[] { Child(wnd.GamePlay.gameObject, "LineMessage") };
