@@ -431,13 +431,13 @@ public class GamePlayWnd : MonoBehaviour {
 	}
 	public void ShowBrakes(bool isShow)
 	{
-		if(RootOfBrakesObj != null)
+		if(RootOfBrakesObj != null && isShow)
 		{
 			RootOfBrakesObj.SetActive(isShow);
 		}
 
-		// Hiding waits timeToHide seconds before deactivating, but the root is switched off just
-		// above, so HideBrakeDelayed returns early on its activeSelf check.
+		// Only showing switches the root at once; hiding waits timeToHide seconds before
+		// deactivating, through HideBrakeDelayed.
 		if(!isShow)
 		{
 			HideBrakeDelayed();

@@ -200,12 +200,14 @@ public class LevelPassedWnd : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the presence of the key counts; the stored string is never read.
+    /// Only the presence of the key counts; the stored string is never read. Each game mode has its
+    /// own keys; game mode 0 keeps the plain plane index.
     /// </summary>
     private bool IsPlaneNewShowed(int planeIdex)
     {
 
-        string saveKey = "PopShowed_" + planeIdex.ToString();
+        int gamemode = GamemodeManager.Instance.CurrentGamemode;
+        string saveKey = "PopShowed_" + planeIdex.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
 
         if (PlayerPrefs.HasKey(saveKey))
         {
@@ -218,7 +220,8 @@ public class LevelPassedWnd : MonoBehaviour {
     private void SaveAlreadyShowedNewPlaneBtn(int index)
     {
         Debug.Log("SaveAlreadyShowedNewPlaneBtn :" + index);
-        string saveKey = "PopShowed_" + index.ToString();
+        int gamemode = GamemodeManager.Instance.CurrentGamemode;
+        string saveKey = "PopShowed_" + index.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
         PlayerPrefs.SetString(saveKey, ":)");
     }
 

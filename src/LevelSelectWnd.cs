@@ -22,8 +22,7 @@ using UnityEngine;
             int levelToCenter = 7;
             bool isNeedCenter = true;
 
-            // Old cells are deactivated but not destroyed, so each refresh adds a new set of
-            // objects under the grid.
+            // Old cells are deactivated and destroyed, so the grid holds only this refresh's set.
             CleanUpCHilds();
             // The template is kept inactive so it is never a visible cell itself; the copies are
             // switched on one by one.
@@ -111,6 +110,7 @@ using UnityEngine;
             foreach (Transform child in GridLevelsRoot.transform)
             {
                 child.gameObject.SetActive(false);
+                Destroy(child.gameObject);
             }
         }
 

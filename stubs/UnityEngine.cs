@@ -48,6 +48,12 @@ namespace UnityEngine
             }
             return copy as T;
         }
+
+        /// <summary>Takes a GameObject out of the scene: it leaves its parent with its children.</summary>
+        public static void Destroy(Object obj)
+        {
+            (obj as GameObject).transform.parent = null;
+        }
     }
 
     public class GameObject : Object

@@ -85,6 +85,8 @@ public class JobTests : GameTest
         Overlay.ShowBrakes(false);
         Overlay.ShowReverce(false);
         Overlay.ShowDropButton(true);
+        Assert.True(Overlay.RootOfBrakesObj.activeSelf);
+        Engine.PlayFrames(2.0f);
         Assert.False(Overlay.RootOfBrakesObj.activeSelf);
         Assert.False(Overlay.RootOfReverseObj.activeSelf);
         Assert.True(Overlay.DropAnyButton.activeSelf);

@@ -57,8 +57,8 @@ public class RuleTests : GameTest
         Assert.All(cells, c => Assert.Same(c.transform, c.Star_1_ON.transform.parent));
         Assert.Equal("", Ui.LevelSelect.LevelOneItem.GetComponent<LevelSelectGridOneItem>().LevelNum.text);
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i == 3), cells.Select(c => c.LastUnlockedSprite.gameObject.activeSelf));
-        // The first refresh's cells stay under the grid, switched off.
-        Assert.Equal(10, Ui.LevelSelect.GridLevelsRoot.transform.Cast<Transform>().Count(t => !t.gameObject.activeSelf));
+        // The first refresh's cells are gone: the grid holds only the second refresh's ten.
+        Assert.Equal(10, Ui.LevelSelect.GridLevelsRoot.transform.Cast<Transform>().Count());
     }
 
     [Theory]
