@@ -200,14 +200,21 @@ public class LevelPassedWnd : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the presence of the key counts; the stored string is never read. Each game mode has its
-    /// own keys; game mode 0 keeps the plain plane index.
+    /// Each game mode has its own keys; game mode 0 keeps the plain plane index.
+    /// </summary>
+    private string PlaneShowedKey(int planeIdex)
+    {
+        int gamemode = GamemodeManager.Instance.CurrentGamemode;
+        return "PopShowed_" + planeIdex.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
+    }
+
+    /// <summary>
+    /// Only the presence of the key counts; the stored string is never read.
     /// </summary>
     private bool IsPlaneNewShowed(int planeIdex)
     {
 
-        int gamemode = GamemodeManager.Instance.CurrentGamemode;
-        string saveKey = "PopShowed_" + planeIdex.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
+        string saveKey = PlaneShowedKey(planeIdex);
 
         if (PlayerPrefs.HasKey(saveKey))
         {
@@ -220,8 +227,7 @@ public class LevelPassedWnd : MonoBehaviour {
     private void SaveAlreadyShowedNewPlaneBtn(int index)
     {
         Debug.Log("SaveAlreadyShowedNewPlaneBtn :" + index);
-        int gamemode = GamemodeManager.Instance.CurrentGamemode;
-        string saveKey = "PopShowed_" + index.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
+        string saveKey = PlaneShowedKey(index);
         PlayerPrefs.SetString(saveKey, ":)");
     }
 
