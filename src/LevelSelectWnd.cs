@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
     /// <summary>
@@ -23,27 +22,24 @@ using UnityEngine;
             bool isNeedCenter = true;
 
             // Old cells are deactivated and destroyed, so the grid holds only this refresh's set.
-            CleanUpCHilds();
+            CleanUpChilds();
             // The template is kept inactive so it is never a visible cell itself; the copies are
             // switched on one by one.
             LevelOneItem.SetActive(false);
 
             int levelsCount = 0;
             int lastUnlockedLevel = 0;
-            List<int> starsOnLevels = new List<int>();
 
             if (GameData.Instance)
             {
                 levelsCount = GameData.Instance.GetLevelAllCount();
                 lastUnlockedLevel = GameData.Instance.GetLastUnlockedLevel();
-                starsOnLevels.Clear();
 
                 for (int levelIndex = 0; levelIndex < levelsCount; levelIndex++)
                 {
                     int stars = GameData.Instance.GetStarsOnLevel(levelIndex);
-                    starsOnLevels.Add(stars);
 
-                    GameObject itemObj = Instantiate(LevelOneItem, Vector3.zero, Quaternion.identity) as GameObject;
+                    GameObject itemObj = Instantiate(LevelOneItem, Vector3.zero, Quaternion.identity);
                     itemObj.SetActive(true);
 
                     LevelSelectGridOneItem item = itemObj.transform.GetComponent<LevelSelectGridOneItem>();
@@ -105,7 +101,7 @@ using UnityEngine;
             LevelOneItem.SetActive(false);
         }
 
-        private void CleanUpCHilds()
+        private void CleanUpChilds()
         {
             foreach (Transform child in GridLevelsRoot.transform)
             {
