@@ -53,9 +53,7 @@ public class LevelPassedWnd : MonoBehaviour {
 
     private void RefreshStarsCurrentLevel()
     {
-        int i = 0;
-        i = GameData.Instance.GetStarsOnCurrentLevel();
-        SetStars(i);
+        SetStars(GameData.Instance.GetStarsOnCurrentLevel());
     }
 
     /// <summary>
@@ -202,19 +200,19 @@ public class LevelPassedWnd : MonoBehaviour {
     /// <summary>
     /// Each game mode has its own keys; game mode 0 keeps the plain plane index.
     /// </summary>
-    private string PlaneShowedKey(int planeIdex)
+    private string PlaneShowedKey(int planeIndex)
     {
         int gamemode = GamemodeManager.Instance.CurrentGamemode;
-        return "PopShowed_" + planeIdex.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
+        return "PopShowed_" + planeIndex.ToString() + (gamemode == 0 ? "" : "_" + gamemode.ToString());
     }
 
     /// <summary>
     /// Only the presence of the key counts; the stored string is never read.
     /// </summary>
-    private bool IsPlaneNewShowed(int planeIdex)
+    private bool IsPlaneNewShowed(int planeIndex)
     {
 
-        string saveKey = PlaneShowedKey(planeIdex);
+        string saveKey = PlaneShowedKey(planeIndex);
 
         if (PlayerPrefs.HasKey(saveKey))
         {
