@@ -326,32 +326,32 @@ public class GamePlayWnd : MonoBehaviour {
 
     private void RefreshNeedShowJoystick()
     {
-        bool isShow = false;
+        bool isHideJoystick = false;
 
         if (GameData.Instance)
         {
-            int c = GameData.Instance.GetControls();
+            int controls = GameData.Instance.GetControls();
 
             // Controls mode 2 hides the joystick root; every other mode, and a missing GameData,
             // shows it.
-            if (c == 2)
+            if (controls == 2)
             {
-                isShow = true;
+                isHideJoystick = true;
             }
             else
             {
-                isShow = false;
+                isHideJoystick = false;
             }
         }
         else
         {
             Debug.LogError("object message");
-            isShow = false;
+            isHideJoystick = false;
         }
 
         if (JoystickRootObj)
         {
-            JoystickRootObj.SetActive(!isShow);
+            JoystickRootObj.SetActive(!isHideJoystick);
         }
         else
         {
@@ -451,15 +451,15 @@ public class GamePlayWnd : MonoBehaviour {
 		}
 	}
 
-	public void RefreshReverseSprites(bool isReverOn)
+	public void RefreshReverseSprites(bool isReverseOn)
 	{
 		if (SpriteReverseON != null)
 		{
-			SpriteReverseON.gameObject.SetActive(isReverOn);
+			SpriteReverseON.gameObject.SetActive(isReverseOn);
 		}
 		if (SpriteReverseOFF != null)
 		{
-			SpriteReverseOFF.gameObject.SetActive(!isReverOn);
+			SpriteReverseOFF.gameObject.SetActive(!isReverseOn);
 		}
 	}
 
